@@ -32,7 +32,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             // avoids a COM failure when creating the Application.
             if (Type.GetTypeFromProgID(c_OutlookProgID) == null)
             {
-                return (false, Resources.ErrorNotInstalledOutlook);
+                return (false, Resources.ErrorNotInstalledOutlook0);
             }
 
             string subject;
@@ -43,20 +43,20 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             switch (status)
             {
                 case OutlookIssueStatus.Unset:
-                    subject = GetSubject(app, Resources.MailSubjectDefault);
+                    subject = GetSubject(app, Resources.MailSubjectDefault0);
                     break;
                 case OutlookIssueStatus.NotRevised:
                 case OutlookIssueStatus.CorrectionPolicyApproved:
-                    subject = GetSubject(app, Resources.MailSubjectNotRevised);
+                    subject = GetSubject(app, Resources.MailSubjectNotRevised0);
                     break;
                 case OutlookIssueStatus.Revised:
-                    subject = GetSubject(app, Resources.MailSubjectRevised);
+                    subject = GetSubject(app, Resources.MailSubjectRevised0);
                     break;
                 case OutlookIssueStatus.CorrectionPolicyExamined:
-                    subject = GetSubject(app, Resources.MailSubjectCorrectionPolicyExamined);
+                    subject = GetSubject(app, Resources.MailSubjectCorrectionPolicyExamined0);
                     break;
                 default:
-                    subject = GetSubject(app, Resources.MailSubjectDefault);
+                    subject = GetSubject(app, Resources.MailSubjectDefault0);
                     break;
             }
 
@@ -67,7 +67,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             var body = GetBodyForMail(allTargetIssues, userName, path);
             if (!body.result)
             {
-                return (false, Resources.ErrorNotSaveIssues);
+                return (false, Resources.ErrorNotSaveIssues0);
             }
 
             // The items are created through COM here, after all input checks, so no Outlook item
@@ -100,7 +100,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
         {
             if (Type.GetTypeFromProgID(c_OutlookProgID) == null)
             {
-                return (false, Resources.ErrorNotInstalledOutlook);
+                return (false, Resources.ErrorNotInstalledOutlook0);
             }
 
             // Recipients are computed after the item is created. They do not depend on it.
@@ -113,7 +113,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 // Setting the meeting status turns the appointment into an invitation that can
                 // carry recipients.
                 item.MeetingStatus = OlMeetingStatus.olMeeting;
-                item.Subject = GetSubject(app, Resources.MailSubjectAppointment);
+                item.Subject = GetSubject(app, Resources.MailSubjectAppointment0);
                 item.Body = GetBodyForAppointment(app);
                 item.Start = GetStartTime();
                 item.Duration = c_Duration;
@@ -306,7 +306,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
         /// </summary>
         private string GetReviewName(IApp app)
         {
-            if (app.ActiveReviewWindow.ReviewSetting.Name == Resources.ReviewName || string.IsNullOrEmpty(app.ActiveReviewWindow.ReviewSetting.Name))
+            if (app.ActiveReviewWindow.ReviewSetting.Name == Resources.ReviewName0 || string.IsNullOrEmpty(app.ActiveReviewWindow.ReviewSetting.Name))
             {
                 var path = app.ActiveReviewWindow.FilePath;
 
@@ -345,11 +345,11 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
         {
             var name = GetReviewName(app);
             var body =
-                string.Format(Resources.MessageSender, app.UserName) +
+                string.Format(Resources.MessageSender1, app.UserName) +
                 Environment.NewLine;
             body +=
                 Environment.NewLine +
-                string.Format(Resources.MessageOrganizeReview, name) +
+                string.Format(Resources.MessageOrganizeReview1, name) +
                 Environment.NewLine;
 
             var goal = app.ActiveReviewWindow.ReviewSetting.Goal;
@@ -357,7 +357,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             {
                 body +=
                     Environment.NewLine +
-                    Resources.MessageReviewGoal +
+                    Resources.MessageReviewGoal0 +
                     Environment.NewLine +
                     goal;
             }
@@ -366,7 +366,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             {
                 body +=
                     Environment.NewLine +
-                    Resources.MessageReviewEndCondition +
+                    Resources.MessageReviewEndCondition0 +
                     Environment.NewLine +
                     endCondition;
             }
@@ -376,7 +376,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             {
                 body +=
                     Environment.NewLine +
-                    Resources.MessageReviewFilePath +
+                    Resources.MessageReviewFilePath0 +
                     Environment.NewLine +
                     "<file:" + path + ">";
             }
@@ -397,7 +397,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             {
                 body +=
                     Environment.NewLine +
-                    Resources.MessageReviewDocumentPath;
+                    Resources.MessageReviewDocumentPath0;
                 StringBuilder docStringBuilder = new StringBuilder();
                 foreach (var aName in nameList)
                 {
@@ -413,7 +413,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             body +=
                 Environment.NewLine +
                 Environment.NewLine +
-                Resources.MessageEnd;
+                Resources.MessageEnd0;
             return body;
         }
 
@@ -475,10 +475,10 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             }
 
             var body =
-               string.Format(Resources.MessageSender, userName);
+               string.Format(Resources.MessageSender1, userName);
             body +=
                Environment.NewLine +
-               Resources.MessageDealWithReviewFile +
+               Resources.MessageDealWithReviewFile0 +
                Environment.NewLine +
                "<file:" + reviewDataPath + ">";
 
@@ -487,7 +487,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 body +=
                     Environment.NewLine +
                     Environment.NewLine +
-                    Resources.MessageGoodPoint +
+                    Resources.MessageGoodPoint0 +
                     Environment.NewLine +
                     "ID=" + StringHelper.GetCommaSeparatedString(goodPointIdList);
             }
@@ -497,7 +497,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 body +=
                     Environment.NewLine +
                     Environment.NewLine +
-                    Resources.MessageNotNeedToFix +
+                    Resources.MessageNotNeedToFix0 +
                     Environment.NewLine +
                     "ID=" + StringHelper.GetCommaSeparatedString(notNeedToFixIdList);
             }
@@ -507,7 +507,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 body +=
                     Environment.NewLine +
                     Environment.NewLine +
-                    Resources.MessageConfirmed +
+                    Resources.MessageConfirmed0 +
                     Environment.NewLine +
                     "ID=" + StringHelper.GetCommaSeparatedString(confirmedIdList);
             }
@@ -519,14 +519,14 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 body +=
                     Environment.NewLine +
                     Environment.NewLine;
-                body += string.Format(Resources.MessageUser, name);
+                body += string.Format(Resources.MessageUser1, name);
 
                 (string, string) key = (name, OutlookIssueStatus.NotRevised.ToString());
                 if (issueIdList.TryGetValue(key, out List<string> idList))
                 {
                     body +=
                         Environment.NewLine +
-                        Resources.MessageNotRevised +
+                        Resources.MessageNotRevised0 +
                         Environment.NewLine +
                         "ID=" + StringHelper.GetCommaSeparatedString(idList);
                 }
@@ -536,7 +536,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 {
                     body +=
                         Environment.NewLine +
-                        Resources.MessageCorrectionPolicyExamined +
+                        Resources.MessageCorrectionPolicyExamined0 +
                         Environment.NewLine +
                         "ID=" + StringHelper.GetCommaSeparatedString(idList);
                 }
@@ -546,7 +546,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 {
                     body +=
                         Environment.NewLine +
-                        Resources.MessageCorrectionPolicyApproved +
+                        Resources.MessageCorrectionPolicyApproved0 +
                         Environment.NewLine +
                         "ID=" + StringHelper.GetCommaSeparatedString(idList);
                 }
@@ -556,7 +556,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 {
                     body +=
                         Environment.NewLine +
-                        Resources.MessageRevised +
+                        Resources.MessageRevised0 +
                         Environment.NewLine +
                         "ID=" + StringHelper.GetCommaSeparatedString(idList);
                 }
@@ -565,7 +565,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             body +=
                 Environment.NewLine +
                 Environment.NewLine +
-                Resources.MessageEnd +
+                Resources.MessageEnd0 +
                 Environment.NewLine;
             return (true, body);
         }
