@@ -334,8 +334,8 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration
         private string DenormalizeString(string str)
         {
             // Only a fully quoted field is stripped: "\"a\"\"b\"" becomes a"b. A field with quotes
-            // only inside is kept as read.
-            if (str.StartsWith(DOUBLE_QUOTATION_STRING) && str.EndsWith(DOUBLE_QUOTATION_STRING))
+            // only inside, or a lone quote, is kept as read.
+            if (str.Length > 1 && str.StartsWith(DOUBLE_QUOTATION_STRING) && str.EndsWith(DOUBLE_QUOTATION_STRING))
             {
                 str = str.Substring(1, str.Length - 2);
                 str = str.Replace(DOUBLE_DOUBLE_QUOTATION, DOUBLE_QUOTATION_STRING);
