@@ -72,8 +72,8 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
 
             // The items are created through COM here, after all input checks, so no Outlook item
             // exists when an earlier check fails.
-            var excelApplication = new Application();
-            var mailItem = (MailItem)excelApplication.CreateItem(OlItemType.olMailItem);
+            var outlookApplication = new Application();
+            var mailItem = (MailItem)outlookApplication.CreateItem(OlItemType.olMailItem);
             if (mailItem != null)
             {
                 mailItem.Subject = subject;
@@ -104,8 +104,8 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
             }
 
             // Recipients are computed after the item is created. They do not depend on it.
-            var excelApplication = new Application();
-            var item = (AppointmentItem)excelApplication.CreateItem(OlItemType.olAppointmentItem);
+            var outlookApplication = new Application();
+            var item = (AppointmentItem)outlookApplication.CreateItem(OlItemType.olAppointmentItem);
             (List<string> to, List<string> cc) = GetToAndCcForAppointment(app);
 
             if (item != null)
