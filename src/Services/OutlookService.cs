@@ -281,7 +281,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
         /// </summary>
         private List<string> GetAddressList(IEnumerable<string> nameList, IApp app)
         {
-            var mailAddress = ExtensionSettingPersistenceUtility.LoadJsonFile<MemberMailAddressList>("OutlookIntegrationSetting.json", app);
+            var mailAddress = ExtensionSettingPersistenceUtility.LoadJsonFile<MemberMailAddressList>(OutlookConstants.c_JsonFileName, app);
             if (mailAddress == null)
             {
                 return new List<string>();
@@ -378,7 +378,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                     Environment.NewLine +
                     Resources.MessageReviewFilePath0 +
                     Environment.NewLine +
-                    "<file:" + path + ">";
+                    OutlookConstants.c_FilePathPrefix + path + OutlookConstants.c_FilePathSuffix;
             }
 
             // Documents without an absolute path are left out. When none remain, the whole
@@ -402,9 +402,9 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                 foreach (var aName in nameList)
                 {
                     docStringBuilder.Append(Environment.NewLine);
-                    docStringBuilder.Append("<file:");
+                    docStringBuilder.Append(OutlookConstants.c_FilePathPrefix);
                     docStringBuilder.Append(aName);
-                    docStringBuilder.Append(">");
+                    docStringBuilder.Append(OutlookConstants.c_FilePathSuffix);
                 }
                 body += $"{docStringBuilder}{Environment.NewLine}";
             }
@@ -480,7 +480,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                Environment.NewLine +
                Resources.MessageDealWithReviewFile0 +
                Environment.NewLine +
-               "<file:" + reviewDataPath + ">";
+               OutlookConstants.c_FilePathPrefix + reviewDataPath + OutlookConstants.c_FilePathSuffix;
 
             if (goodPointIdList.Count > 0)
             {
@@ -489,7 +489,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                     Environment.NewLine +
                     Resources.MessageGoodPoint0 +
                     Environment.NewLine +
-                    "ID=" + StringHelper.GetCommaSeparatedString(goodPointIdList);
+                    OutlookConstants.c_IssueIdsPrefix + StringHelper.GetCommaSeparatedString(goodPointIdList);
             }
 
             if (notNeedToFixIdList.Count > 0)
@@ -499,7 +499,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                     Environment.NewLine +
                     Resources.MessageNotNeedToFix0 +
                     Environment.NewLine +
-                    "ID=" + StringHelper.GetCommaSeparatedString(notNeedToFixIdList);
+                    OutlookConstants.c_IssueIdsPrefix + StringHelper.GetCommaSeparatedString(notNeedToFixIdList);
             }
 
             if (confirmedIdList.Count > 0)
@@ -509,7 +509,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                     Environment.NewLine +
                     Resources.MessageConfirmed0 +
                     Environment.NewLine +
-                    "ID=" + StringHelper.GetCommaSeparatedString(confirmedIdList);
+                    OutlookConstants.c_IssueIdsPrefix + StringHelper.GetCommaSeparatedString(confirmedIdList);
             }
 
             // Each person gets one block, with statuses always listed in this fixed order whatever
@@ -528,7 +528,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                         Environment.NewLine +
                         Resources.MessageNotRevised0 +
                         Environment.NewLine +
-                        "ID=" + StringHelper.GetCommaSeparatedString(idList);
+                        OutlookConstants.c_IssueIdsPrefix + StringHelper.GetCommaSeparatedString(idList);
                 }
 
                 key = (name, OutlookIssueStatus.CorrectionPolicyExamined.ToString());
@@ -538,7 +538,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                         Environment.NewLine +
                         Resources.MessageCorrectionPolicyExamined0 +
                         Environment.NewLine +
-                        "ID=" + StringHelper.GetCommaSeparatedString(idList);
+                        OutlookConstants.c_IssueIdsPrefix + StringHelper.GetCommaSeparatedString(idList);
                 }
 
                 key = (name, OutlookIssueStatus.CorrectionPolicyApproved.ToString());
@@ -548,7 +548,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                         Environment.NewLine +
                         Resources.MessageCorrectionPolicyApproved0 +
                         Environment.NewLine +
-                        "ID=" + StringHelper.GetCommaSeparatedString(idList);
+                        OutlookConstants.c_IssueIdsPrefix + StringHelper.GetCommaSeparatedString(idList);
                 }
 
                 key = (name, OutlookIssueStatus.Revised.ToString());
@@ -558,7 +558,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
                         Environment.NewLine +
                         Resources.MessageRevised0 +
                         Environment.NewLine +
-                        "ID=" + StringHelper.GetCommaSeparatedString(idList);
+                        OutlookConstants.c_IssueIdsPrefix + StringHelper.GetCommaSeparatedString(idList);
                 }
 
             }
