@@ -14,7 +14,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Commands
     public class ShowOutlookIntegrationSettimgDialogCommand : ExtensionCommand
     {
         /// <summary>ターゲットエクステンションを取得</summary>
-        public OutlookIntegration TargetExtension => (OutlookIntegration)(object)this.Extension;
+        public OutlookIntegration TargetExtension => (OutlookIntegration)this.Extension;
 
         /// <summary>
         /// コンストラクタ
