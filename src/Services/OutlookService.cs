@@ -326,16 +326,16 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Services
         /// </summary>
         private DateTime GetStartTime()
         {
-            DateTime nextDay = DateTime.Today;
+            DateTime today = DateTime.Today;
             TimeSpan startTime = new TimeSpan(9, 0, 0);
 
             if (DateTime.Today.DayOfWeek == DayOfWeek.Friday)
             {
-                DateTime nextMonday = nextDay.AddDays(3);
+                DateTime nextMonday = today.AddDays(3);
                 return nextMonday + startTime;
             }
 
-            DateTime tomorrow = nextDay.AddDays(1);
+            DateTime tomorrow = today.AddDays(1);
             return tomorrow + startTime;
         }
 
