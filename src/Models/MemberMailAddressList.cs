@@ -14,7 +14,7 @@ namespace GalviZo.Lakewood.Extensions.OutlookIntegration.Models
     /// </summary>
     public class MemberMailAddressList : NotifyPropertyChangedBase
     {
-        private static readonly char[] XSV_SEPARATOR = new char[] { ',', '\t' };
+        private static readonly char[] XSV_SEPARATOR = new char[] { XSVReader.CSV_SEPARATOR, XSVReader.TSV_SEPARATOR };
 
         private const string TSV_SEPARATOR = "\t";
         private const string CSV_SEPARATOR = ", ";
